@@ -3,7 +3,6 @@ using System.Windows.Forms;
 using QuaviNor.Data;
 using System.Threading;
 using QuaviNor.Reg;
-using QuaviNor.Win32;
 using QuaviNor.Reg.Trial;
 
 namespace QuaviNor
@@ -47,6 +46,12 @@ namespace QuaviNor
             profile_Main.WriteProfileString("purchaseLink", purchaseLink);
 
             Application.Run(new FormConversion(ref profile_Main));
+        }
+
+        [STAThread]
+        static void Main()
+        {
+            new Start();
         }
 
         void ThreadTrial()
