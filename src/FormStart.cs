@@ -6,9 +6,7 @@ namespace QuaviNor.Reg
 {
     public class FormStart : Form
     {
-        public string message;
-        public string productCode;
-        public string purchaseLink;
+        public string message, productCode, purchaseLink;
 
         public FormStart(ref Profile profile)
         {

@@ -29,7 +29,7 @@ public class Tests
     {
         Profile profile = null;
         FormStart formStart = new FormStart(ref profile);
-        formStart.Shown += delegate { formStart.AcceptButton.PerformClick(); };
+        formStart.Shown += delegate { formStart.AcceptButton.PerformClick(); formStart.Close(); };
         Assert.Equal(DialogResult.OK, formStart.ShowDialog());
     }
 
